@@ -550,7 +550,7 @@ namespace zalvono.Controllers
                         throw;
                     }
                 }
-                string link = "/PacientesCompleto/Edit/" + historico_Clinico.idCliente.ToString();
+                string link = "/ClientesCompleto/Details/" + historico_Clinico.idCliente.ToString();
                 return Redirect(link);
             }
             return View(historico_Clinico);

@@ -15,8 +15,10 @@ namespace zalvono.Controllers
     {
         private readonly ILogger<HomeController> _logger;
         private readonly ApplicationDbContext _context;
-        public HomeController(ILogger<HomeController> logger, ApplicationDbContext context )
+        private readonly IConfiguration _configuration;
+        public HomeController(ILogger<HomeController> logger, ApplicationDbContext context, IConfiguration configuration )
         {
+            _configuration = configuration;
             _logger = logger;
             _context = context;
         }
@@ -31,7 +33,7 @@ namespace zalvono.Controllers
         public IActionResult Index2()
         {
             WebClient client = new WebClient();
-            string url = $"https://api.openweathermap.org/data/2.5/weather?id=3457001&lang=pt_br&appid=YOUR_OPENWEATHERMAP_APP_ID&units=metric";
+            string url = $"{_configuration["Clima:BaseUrl"]}/data/2.5/weather?id=3457001&lang=pt_br&appid={_configuration["Clima:AppId"]}&units=metric";
             string json = client.DownloadString(url);
             WeatherInfo.root data = JsonConvert.DeserializeObject<WeatherInfo.root>(json);
 

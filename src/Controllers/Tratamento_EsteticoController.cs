@@ -205,7 +205,7 @@ namespace zalvono.Controllers
                         throw;
                     }
                 }
-                return Redirect("/PacientesCompleto/Edit/" + tratamento_Estetico.idCliente.ToString());
+                return Redirect("/ClientesCompleto/Details/" + tratamento_Estetico.idCliente.ToString());
             }
             return View(tratamento_Estetico);
         }

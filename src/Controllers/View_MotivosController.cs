@@ -7,8 +7,6 @@ using System.Security.Claims;
 
 namespace zalvono.Controllers
 {
-    [Route("api/[controller]")]
-    [ApiController]
     public class View_MotivosController : Controller
     {
         private readonly ApplicationDbContext _context;
@@ -153,6 +151,7 @@ namespace zalvono.Controllers
             return RedirectToAction(nameof(Index));
         }
 
+        [Route("api/[controller]")]
         [HttpGet]
         public async Task<ActionResult<IEnumerable<MotivoSimples>>> GetMotivos()
         {

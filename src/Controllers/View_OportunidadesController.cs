@@ -313,7 +313,7 @@ namespace zalvono.Controllers
             var view_Oportunidade = await _context.vw_oportunidades.FindAsync(id);
             if (view_Oportunidade != null && view_Oportunidade.idEmpresa == usuario.EmpresaId)
             {
-                _context.vw_oportunidades.Remove(view_Oportunidade);
+                _context.Oportunidades.Remove(await _context.Oportunidades.FindAsync(id));
             }
             
             await _context.SaveChangesAsync();

@@ -7,6 +7,13 @@ namespace zalvono.Services
 {
     public class EmailSender : IEmailSender
     {
+        private readonly IConfiguration _configuration;
+
+        public EmailSender(IConfiguration configuration)
+        {
+            _configuration = configuration;
+        }
+
         public Task SendEmailAsync(string email, string subject, string htmlMessage)
         {
             using (MailMessage mail = new MailMessage())
@@ -16,11 +23,10 @@ namespace zalvono.Services
                 mail.Subject = subject;
                 mail.Body = htmlMessage;
                 mail.IsBodyHtml = true;
-                using (SmtpClient smtp = new SmtpClient("smtp.titan.email", 587))
+                using (SmtpClient smtp = new SmtpClient(_configuration["Email:Host"], _configuration.GetValue<int>("Email:Port")))
                 {
-                    smtp.Port = 587;
                     smtp.UseDefaultCredentials = false;
-                    smtp.Credentials = new NetworkCredential("acesso@mailer.example", "<SMTP_PASSWORD>");
+                    smtp.Credentials = new NetworkCredential(_configuration["Email:User"], _configuration["Email:Password"]);
                     smtp.EnableSsl = true;
                     smtp.Send(mail);
                 }

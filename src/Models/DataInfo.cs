@@ -1,0 +1,5 @@
+namespace zalvono.Models;
+
+public static class DataInfo
+{
+}
