@@ -1,0 +1,204 @@
+using System.Net;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+
+namespace zalvono.Tests;
+
+/// <summary>Oportunidades, follow-ups, motivos de cancelamento e vendas.</summary>
+[Collection("app")]
+public class ComercialTests
+{
+    readonly AppFixture app;
+    public ComercialTests(AppFixture app) => this.app = app;
+
+    /// <summary>Os campos de uma página com os valores que o navegador enviaria (em select, a opção marcada ou a primeira).</summary>
+    static Dictionary<string, string?> Campos(string html)
+    {
+        var campos = new Dictionary<string, string?>();
+        foreach (Match input in Regex.Matches(html, "<input [^>]*>"))
+        {
+            var nome = Regex.Match(input.Value, "name=\"([^\"]+)\"");
+            if (nome.Success) campos[nome.Groups[1].Value] = Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value;
+        }
+        foreach (Match select in Regex.Matches(html, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+        {
+            var opcoes = Regex.Matches(select.Groups[2].Value, "<option( selected=\"selected\")? value=\"([^\"]*)\"");
+            campos[select.Groups[1].Value] = (opcoes.FirstOrDefault(o => o.Groups[1].Success) ?? opcoes.First()).Groups[2].Value;
+        }
+        return campos;
+    }
+
+    static string Link(string html, string inicio) => Regex.Match(html, $"href=\"({Regex.Escape(inicio)}[^\"]*)\"").Groups[1].Value;
+
+    async Task<int> NovaOportunidade(Sessao s, string nome, int followUp = 0)
+    {
+        int cliente = Convert.ToInt32(await app.Sql("INSERT INTO Clientes (idEmpresa, nomeCompleto, email) VALUES (@p0, @p1, 'c@teste.example'); SELECT LAST_INSERT_ID();", s.EmpresaId, nome));
+        await app.Sql("INSERT INTO Telefones (idCliente, telefone, tipo) VALUES (@p0, '11999990000', 1)", cliente);
+        return Convert.ToInt32(await app.Sql("INSERT INTO Oportunidades (idEmpresa, idCliente, idServico, idTrafego, dataContato, agendamento, followUP, obs) " +
+            "VALUES (@p0, @p1, @p2, @p3, '2024-03-05 14:30:00', 0, @p4, 'primeiro contato'); SELECT LAST_INSERT_ID();", s.EmpresaId, cliente, s.IdServico, s.IdTrafego, followUp));
+    }
+
+    [Fact]
+    public async Task Oportunidade_editada_grava_em_Oportunidades_mantem_a_empresa_e_agendada_sai_dos_follow_ups()
+    {
+        var s = await app.NovaSessao();
+        int opt = await NovaOportunidade(s, "Carla Nunes");
+        Assert.Contains("Carla Nunes", await s.Html("/View_FollowUPs/Index"));
+
+        string lista = await s.Html("/View_Oportunidades/Index");
+        Assert.Contains("/ClientesCompleto/Create?entrada=0", lista);
+        string pagina = Link(lista, $"/View_Oportunidades/Edit/{opt}?");
+        string html = await s.Html(pagina);
+        Assert.Contains("Limpeza de pele", html);
+        Assert.Contains("Instagram", html);
+        Assert.Contains("<option selected=\"selected\" value=\"0\">NÃO</option>", html);
+
+        var campos = Campos(html);
+        int outroTrafego = Convert.ToInt32(await app.Sql("SELECT MAX(id) FROM Trafegos WHERE idEmpresa = @p0", s.EmpresaId));
+        int outroServico = Convert.ToInt32(await app.Sql("SELECT MAX(idServico) FROM Servicos WHERE idEmpresa = @p0", s.EmpresaId));
+        campos["idEmpresa"] = "1";
+        campos["idTrafego"] = outroTrafego.ToString();
+        campos["idServico"] = outroServico.ToString();
+        campos["dataContato"] = "2024-04-10T09:00";
+        campos["agendamento"] = "1";
+        campos["observacao"] = "agendou peeling";
+        var resp = await s.Enviar($"/View_Oportunidades/Edit/{opt}", campos, pagina);
+        Assert.Equal("/View_Oportunidades", resp.Headers.Location!.OriginalString);
+
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND idEmpresa = @p1 AND idTrafego = @p2 AND idServico = @p3 " +
+            "AND dataContato = '2024-04-10 09:00:00' AND agendamento = 1 AND obs = 'agendou peeling'", opt, s.EmpresaId, outroTrafego, outroServico));
+        Assert.Contains("Peeling químico", await s.Html("/View_Oportunidades/Index"));
+        Assert.DoesNotContain("Carla Nunes", await s.Html("/View_FollowUPs/Index"));
+    }
+
+    [Fact]
+    public async Task Oportunidade_excluida_pela_tela_some_da_tabela()
+    {
+        var s = await app.NovaSessao();
+        int opt = await NovaOportunidade(s, "Davi Rocha");
+
+        Assert.Contains("Davi Rocha", await s.Html($"/View_Oportunidades/Details/{opt}"));
+        var resp = await s.Enviar($"/View_Oportunidades/Delete/{opt}", new(), $"/View_Oportunidades/Delete/{opt}");
+        Assert.Equal(HttpStatusCode.Redirect, resp.StatusCode);
+        Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0", opt));
+        Assert.DoesNotContain("Davi Rocha", await s.Html("/View_Oportunidades/Index"));
+    }
+
+    [Fact]
+    public async Task Oportunidade_de_outra_empresa_nao_e_encontrada()
+    {
+        var s = await app.NovaSessao();
+        var outra = await app.NovaSessao();
+        int opt = await NovaOportunidade(outra, "Elisa Prado");
+
+        Assert.DoesNotContain("Elisa Prado", await s.Html("/View_Oportunidades/Index"));
+        foreach (var url in new[] { "Details", "Delete" })
+            Assert.Equal(HttpStatusCode.NotFound, (await s.Client.GetAsync($"/View_Oportunidades/{url}/{opt}")).StatusCode);
+        var resp = await s.Enviar($"/View_Oportunidades/Edit/{opt}", new() { ["idOpt"] = opt.ToString(), ["agendamento"] = "1", ["idTrafego"] = s.IdTrafego.ToString() });
+        Assert.Equal(HttpStatusCode.NotFound, resp.StatusCode);
+        await s.Enviar($"/View_Oportunidades/Delete/{opt}", new());
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND agendamento = 0 AND idEmpresa = @p1", opt, outra.EmpresaId));
+    }
+
+    [Fact]
+    public async Task Follow_up_registrado_soma_um_e_data_de_agora()
+    {
+        var s = await app.NovaSessao();
+        int opt = await NovaOportunidade(s, "Fabio Reis", followUp: 2);
+
+        string pagina = Link(await s.Html("/View_FollowUPs/Index"), $"/View_FollowUPs/Edit/{opt}?");
+        var campos = Campos(await s.Html(pagina));
+        campos["observacao"] = "ligar semana que vem";
+        var resp = await s.Enviar($"/View_FollowUPs/Edit/{opt}", campos, pagina);
+        Assert.Equal("/View_FollowUPs", resp.Headers.Location!.OriginalString);
+
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND followUP = 3 AND ABS(TIMESTAMPDIFF(SECOND, datafollowUP, NOW())) < 120 " +
+            "AND dataContato = '2024-03-05 14:30:00' AND agendamento = 0 AND idEmpresa = @p1 AND idServico = @p2 AND obs = 'ligar semana que vem'", opt, s.EmpresaId, s.IdServico));
+        string detalhes = await s.Html($"/View_FollowUPs/Details/{opt}");
+        Assert.Contains("Fabio Reis", detalhes);
+        Assert.Contains("ligar semana que vem", detalhes);
+    }
+
+    [Fact]
+    public async Task Motivo_criado_aparece_com_o_tipo_na_lista_e_na_api()
+    {
+        var s = await app.NovaSessao();
+        string motivo = "Paciente viajou " + Guid.NewGuid().ToString("N")[..6];
+
+        string html = await s.Html("/MotivosCompleto/Create");
+        Assert.Contains(">Remarcação</option>", html);
+        Assert.Contains("name=\"tipo\"", html);
+        var resp = await s.Enviar("/MotivosCompleto/Create", new() { ["motivo"] = motivo, ["idTipo"] = "2", ["tipo"] = "Remarcação" }, "/MotivosCompleto/Create");
+        Assert.Equal("/View_Motivos/Index", resp.Headers.Location!.OriginalString);
+
+        int id = Convert.ToInt32(await app.Sql("SELECT id FROM MotivosCancelamentoAgenda WHERE descricao = @p0 AND idTipo = 2", motivo.ToLower()));
+        Assert.Matches($"{motivo.ToLower()}</td>\\s*<td>Remarcação</td>", await s.Html("/View_Motivos/Index"));
+        Assert.Contains("Remarcação", await s.Html($"/View_Motivos/Details/{id}"));
+
+        var api = JsonSerializer.Deserialize<List<JsonElement>>(await s.Html("/api/View_Motivos"))!;
+        Assert.Contains(api, m => m.GetProperty("id").GetInt32() == id && m.GetProperty("descricao").GetString() == motivo.ToLower());
+    }
+
+    [Fact]
+    public async Task Motivo_repetido_do_mesmo_tipo_e_recusado()
+    {
+        var s = await app.NovaSessao();
+        string motivo = "desistiu " + Guid.NewGuid().ToString("N")[..6];
+        await app.Sql("INSERT INTO MotivosCancelamentoAgenda (descricao, idTipo) VALUES (@p0, 1)", motivo);
+
+        var resp = await s.Enviar("/MotivosCompleto/Create", new() { ["motivo"] = motivo.ToUpper(), ["idTipo"] = "1", ["tipo"] = "Cancelamento" }, "/MotivosCompleto/Create");
+        Assert.Contains("Motivo já está cadastrado!", WebUtility.HtmlDecode(await resp.Content.ReadAsStringAsync()));
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM MotivosCancelamentoAgenda WHERE descricao = @p0", motivo));
+    }
+
+    [Fact]
+    public async Task Motivo_editado_e_excluido_pela_tela()
+    {
+        var s = await app.NovaSessao();
+        string motivo = "chuva " + Guid.NewGuid().ToString("N")[..6];
+        int id = Convert.ToInt32(await app.Sql("INSERT INTO MotivosCancelamentoAgenda (descricao, idTipo) VALUES (@p0, 1); SELECT LAST_INSERT_ID();", motivo));
+
+        string lista = await s.Html("/MotivosCancelamentoAgendas/Index");
+        Assert.Contains(motivo, lista);
+        Assert.Contains("/MotivosCompleto/Create", lista);
+        var campos = Campos(await s.Html($"/MotivosCancelamentoAgendas/Edit/{id}"));
+        campos["descricao"] = motivo + " forte";
+        campos["idTipo"] = "2";
+        var resp = await s.Enviar($"/MotivosCancelamentoAgendas/Edit/{id}", campos, $"/MotivosCancelamentoAgendas/Edit/{id}");
+        Assert.Equal(HttpStatusCode.Redirect, resp.StatusCode);
+        Assert.Contains(motivo + " forte", await s.Html($"/MotivosCancelamentoAgendas/Details/{id}"));
+        Assert.Contains("Remarcação", await s.Html($"/View_Motivos/Details/{id}"));
+
+        resp = await s.Enviar($"/MotivosCancelamentoAgendas/Delete/{id}", Campos(await s.Html($"/MotivosCancelamentoAgendas/Delete/{id}")), $"/MotivosCancelamentoAgendas/Delete/{id}");
+        Assert.Equal(HttpStatusCode.Redirect, resp.StatusCode);
+        Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM MotivosCancelamentoAgenda WHERE id = @p0", id));
+    }
+
+    [Fact]
+    public async Task Venda_criada_editada_e_excluida_pela_tela()
+    {
+        var s = await app.NovaSessao();
+
+        var campos = Campos(await s.Html("/Vendas/Create"));
+        campos["idProduto"] = "7";
+        campos["qndtPro"] = "2";
+        campos["idServico"] = s.IdServico.ToString();
+        campos["qndtSer"] = "1";
+        campos["valorFInal"] = "150,50";
+        var resp = await s.Enviar("/Vendas/Create", campos, "/Vendas/Create");
+        Assert.Equal("/Vendas", resp.Headers.Location!.OriginalString);
+        int id = Convert.ToInt32(await app.Sql("SELECT idVenda FROM Vendas WHERE idEmpresa = @p0 AND idProduto = 7 AND qndtPro = 2 AND idServico = @p1 AND qndtSer = 1 AND valorFInal = 150.5", s.EmpresaId, s.IdServico));
+        Assert.Contains("150,5", await s.Html($"/Vendas/Details/{id}"));
+
+        campos = Campos(await s.Html($"/Vendas/Edit/{id}"));
+        Assert.Equal("150,5", campos["valorFInal"]);
+        campos["qndtSer"] = "3";
+        campos["valorFInal"] = "450,75";
+        await s.Enviar($"/Vendas/Edit/{id}", campos, $"/Vendas/Edit/{id}");
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Vendas WHERE idVenda = @p0 AND idEmpresa = @p1 AND qndtSer = 3 AND valorFInal = 450.75", id, s.EmpresaId));
+
+        await s.Enviar($"/Vendas/Delete/{id}", new(), $"/Vendas/Delete/{id}");
+        Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM Vendas WHERE idVenda = @p0", id));
+        Assert.DoesNotContain($"/Vendas/Details/{id}\"", await s.Html("/Vendas/Index"));
+    }
+}
