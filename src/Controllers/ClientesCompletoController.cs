@@ -145,6 +145,8 @@ namespace zalvono.Controllers
             clientecompleto.telefone = q.telefone;
             clientecompleto.tipo = q.tipo;
             clientecompleto.cpf = q.cpf;
+            clientecompleto.rg = q.rg;
+            clientecompleto.idEmpresa = q.idEmpresa;
 
             return View(clientecompleto);
         }
