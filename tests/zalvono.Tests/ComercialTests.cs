@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text.Json;
 using System.Text.RegularExpressions;
+using static zalvono.Tests.ClientesTests;
 
 namespace zalvono.Tests;
 
@@ -10,23 +11,6 @@ public class ComercialTests
 {
     readonly AppFixture app;
     public ComercialTests(AppFixture app) => this.app = app;
-
-    /// <summary>Os campos de uma página com os valores que o navegador enviaria (em select, a opção marcada ou a primeira).</summary>
-    static Dictionary<string, string?> Campos(string html)
-    {
-        var campos = new Dictionary<string, string?>();
-        foreach (Match input in Regex.Matches(html, "<input [^>]*>"))
-        {
-            var nome = Regex.Match(input.Value, "name=\"([^\"]+)\"");
-            if (nome.Success) campos[nome.Groups[1].Value] = Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value;
-        }
-        foreach (Match select in Regex.Matches(html, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
-        {
-            var opcoes = Regex.Matches(select.Groups[2].Value, "<option( selected=\"selected\")? value=\"([^\"]*)\"");
-            campos[select.Groups[1].Value] = (opcoes.FirstOrDefault(o => o.Groups[1].Success) ?? opcoes.First()).Groups[2].Value;
-        }
-        return campos;
-    }
 
     static string Link(string html, string inicio) => Regex.Match(html, $"href=\"({Regex.Escape(inicio)}[^\"]*)\"").Groups[1].Value;
 
@@ -53,16 +37,13 @@ public class ComercialTests
         Assert.Contains("Instagram", html);
         Assert.Contains("<option selected=\"selected\" value=\"0\">NÃO</option>", html);
 
-        var campos = Campos(html);
         int outroTrafego = Convert.ToInt32(await app.Sql("SELECT MAX(id) FROM Trafegos WHERE idEmpresa = @p0", s.EmpresaId));
         int outroServico = Convert.ToInt32(await app.Sql("SELECT MAX(idServico) FROM Servicos WHERE idEmpresa = @p0", s.EmpresaId));
-        campos["idEmpresa"] = "1";
-        campos["idTrafego"] = outroTrafego.ToString();
-        campos["idServico"] = outroServico.ToString();
-        campos["dataContato"] = "2024-04-10T09:00";
-        campos["agendamento"] = "1";
-        campos["observacao"] = "agendou peeling";
-        var resp = await s.Enviar($"/View_Oportunidades/Edit/{opt}", campos, pagina);
+        var resp = await Submeter(s, pagina, new()
+        {
+            ["idEmpresa"] = "1", ["idTrafego"] = outroTrafego.ToString(), ["idServico"] = outroServico.ToString(),
+            ["dataContato"] = "2024-04-10T09:00", ["agendamento"] = "1", ["observacao"] = "agendou peeling",
+        });
         Assert.Equal("/View_Oportunidades", resp.Headers.Location!.OriginalString);
 
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND idEmpresa = @p1 AND idTrafego = @p2 AND idServico = @p3 " +
@@ -107,9 +88,7 @@ public class ComercialTests
         int opt = await NovaOportunidade(s, "Fabio Reis", followUp: 2);
 
         string pagina = Link(await s.Html("/View_FollowUPs/Index"), $"/View_FollowUPs/Edit/{opt}?");
-        var campos = Campos(await s.Html(pagina));
-        campos["observacao"] = "ligar semana que vem";
-        var resp = await s.Enviar($"/View_FollowUPs/Edit/{opt}", campos, pagina);
+        var resp = await Submeter(s, pagina, new() { ["observacao"] = "ligar semana que vem" });
         Assert.Equal("/View_FollowUPs", resp.Headers.Location!.OriginalString);
 
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND followUP = 3 AND ABS(TIMESTAMPDIFF(SECOND, datafollowUP, NOW())) < 120 " +
@@ -161,15 +140,12 @@ public class ComercialTests
         string lista = await s.Html("/MotivosCancelamentoAgendas/Index");
         Assert.Contains(motivo, lista);
         Assert.Contains("/MotivosCompleto/Create", lista);
-        var campos = Campos(await s.Html($"/MotivosCancelamentoAgendas/Edit/{id}"));
-        campos["descricao"] = motivo + " forte";
-        campos["idTipo"] = "2";
-        var resp = await s.Enviar($"/MotivosCancelamentoAgendas/Edit/{id}", campos, $"/MotivosCancelamentoAgendas/Edit/{id}");
+        var resp = await Submeter(s, $"/MotivosCancelamentoAgendas/Edit/{id}", new() { ["descricao"] = motivo + " forte", ["idTipo"] = "2" });
         Assert.Equal(HttpStatusCode.Redirect, resp.StatusCode);
         Assert.Contains(motivo + " forte", await s.Html($"/MotivosCancelamentoAgendas/Details/{id}"));
         Assert.Contains("Remarcação", await s.Html($"/View_Motivos/Details/{id}"));
 
-        resp = await s.Enviar($"/MotivosCancelamentoAgendas/Delete/{id}", Campos(await s.Html($"/MotivosCancelamentoAgendas/Delete/{id}")), $"/MotivosCancelamentoAgendas/Delete/{id}");
+        resp = await Submeter(s, $"/MotivosCancelamentoAgendas/Delete/{id}");
         Assert.Equal(HttpStatusCode.Redirect, resp.StatusCode);
         Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM MotivosCancelamentoAgenda WHERE id = @p0", id));
     }
@@ -179,22 +155,16 @@ public class ComercialTests
     {
         var s = await app.NovaSessao();
 
-        var campos = Campos(await s.Html("/Vendas/Create"));
-        campos["idProduto"] = "7";
-        campos["qndtPro"] = "2";
-        campos["idServico"] = s.IdServico.ToString();
-        campos["qndtSer"] = "1";
-        campos["valorFInal"] = "150,50";
-        var resp = await s.Enviar("/Vendas/Create", campos, "/Vendas/Create");
+        var resp = await Submeter(s, "/Vendas/Create", new()
+        {
+            ["idProduto"] = "7", ["qndtPro"] = "2", ["idServico"] = s.IdServico.ToString(), ["qndtSer"] = "1", ["valorFInal"] = "150,50",
+        });
         Assert.Equal("/Vendas", resp.Headers.Location!.OriginalString);
         int id = Convert.ToInt32(await app.Sql("SELECT idVenda FROM Vendas WHERE idEmpresa = @p0 AND idProduto = 7 AND qndtPro = 2 AND idServico = @p1 AND qndtSer = 1 AND valorFInal = 150.5", s.EmpresaId, s.IdServico));
         Assert.Contains("150,5", await s.Html($"/Vendas/Details/{id}"));
 
-        campos = Campos(await s.Html($"/Vendas/Edit/{id}"));
-        Assert.Equal("150,5", campos["valorFInal"]);
-        campos["qndtSer"] = "3";
-        campos["valorFInal"] = "450,75";
-        await s.Enviar($"/Vendas/Edit/{id}", campos, $"/Vendas/Edit/{id}");
+        Assert.Matches("name=\"valorFInal\"[^>]*value=\"150,5\"|value=\"150,5\"[^>]*name=\"valorFInal\"", await s.Html($"/Vendas/Edit/{id}"));
+        await Submeter(s, $"/Vendas/Edit/{id}", new() { ["qndtSer"] = "3", ["valorFInal"] = "450,75" });
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Vendas WHERE idVenda = @p0 AND idEmpresa = @p1 AND qndtSer = 3 AND valorFInal = 450.75", id, s.EmpresaId));
 
         await s.Enviar($"/Vendas/Delete/{id}", new(), $"/Vendas/Delete/{id}");
