@@ -32,7 +32,7 @@ namespace zalvono.Controllers
             DateTime mesagora = DateTime.Now;
 
             //Busca agendamentos 
-            List<View_Agendamento_Grafico> agendamentos = _context.vw_agendamentos_grafico.AsNoTracking().Where(x => x.idEmpresa == usuario.EmpresaId && x.DATA.Month == mesagora.Month).OrderBy(x => x.DATA).ToList(); 
+            List<View_Agendamento_Grafico> agendamentos = _context.vw_agendamentos_grafico.AsNoTracking().Where(x => x.idEmpresa == usuario.EmpresaId && x.DATA.Month == mesagora.Month && x.DATA.Year == mesagora.Year).OrderBy(x => x.DATA).ToList(); 
 
             //Contabiliza serviços
             int cont = agendamentos.Count();

@@ -30,7 +30,7 @@ namespace zalvono.Controllers
             DateTime mesagora = DateTime.Now;
 
             //Busca faturamento 
-            List<View_Faturamento> faturamentos = _context.vw_faturamento.AsNoTracking().Where(x => x.idEmpresa == usuario.EmpresaId && x.DATA.Month == mesagora.Month).OrderBy(x => x.DATA).ToList(); 
+            List<View_Faturamento> faturamentos = _context.vw_faturamento.AsNoTracking().Where(x => x.idEmpresa == usuario.EmpresaId && x.DATA.Month == mesagora.Month && x.DATA.Year == mesagora.Year).OrderBy(x => x.DATA).ToList(); 
 
             //Contabiliza faturamento
             int cont = faturamentos.Count();

@@ -41,9 +41,9 @@ public class PainelAgendaTests
     {
         var s = await app.NovaSessao();
         int c = await Cliente(s, "Carla Mendes");
-        foreach (var (servico, hora) in new[] { (s.IdServico, 9), (await Peeling(s), 11) })
+        foreach (var (servico, inicio) in new[] { (s.IdServico, DateTime.Today.AddHours(9)), (await Peeling(s), DateTime.Today.AddHours(11)), (s.IdServico, DateTime.Today.AddYears(-1).AddHours(9)) })
         {
-            int id = await Agendar(s, c, servico, DateTime.Today.AddHours(hora));
+            int id = await Agendar(s, c, servico, inicio);
             Assert.Equal(HttpStatusCode.NoContent, (await s.Client.PutAsync($"/api/Agendamentos/{id}/1/1", null)).StatusCode);
         }
         await Agendar(s, c, s.IdServico, DateTime.Today.AddHours(14));
@@ -59,7 +59,7 @@ public class PainelAgendaTests
         foreach (var pagina in new[] { "Index3", "Home", "Privacy" }) await s.Html("/Home/" + pagina);
 
         string dia = $"\"Dia {DateTime.Today.Day}\"";
-        Assert.Equal($"[[\"{DateTime.Today.Month}\"],[430.00]]", await Json(s, "/Home/GetFaturamento", HttpMethod.Post));
+        Assert.Equal($"[[\"{DateTime.Today.Month}\",\"{DateTime.Today.Month}\"],[150.00,430.00]]", await Json(s, "/Home/GetFaturamento", HttpMethod.Post));
         Assert.Equal($"[[{dia}],[430.00]]", await Json(s, "/View_Faturamentos/GetFaturamento", HttpMethod.Post));
         Assert.Equal($"[[{dia}],[3]]", await Json(s, "/View_Agendamentos_Grafico/GetAgendamentos", HttpMethod.Post));
     }
