@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.EntityFrameworkCore;
 using zalvono.Areas.Identity.Data;
 using zalvono.Models;
+using static zalvono.Controllers.Historico_ClinicoController;
 
 namespace zalvono.Controllers
 {
@@ -21,11 +22,7 @@ namespace zalvono.Controllers
 
         public void viewbags()
         {
-            ViewBag.ListaTipo = Lista(new List<tipoEscolha>()
-            {
-                new tipoEscolha("Sim", "1"),
-                new tipoEscolha("Não", "0"),
-            });
+            ViewBag.ListaTipo = Lista(TipoEscolha.GetTipos());
 
             // Alimentação e qualidade do sono
             ViewBag.ListaQualidade = Lista(new List<tipoEscolha>()
@@ -150,18 +147,6 @@ namespace zalvono.Controllers
         private bool HabitoExists(int id)
         {
             return (_context.tb_habitos?.Any(e => e.id == id)).GetValueOrDefault();
-        }
-
-        public class tipoEscolha
-        {
-            public string Descricao { get; set; }
-            public string Id { get; set; }
-
-            public tipoEscolha(string descricao, string id)
-            {
-                Descricao = descricao;
-                Id = id;
-            }
         }
     }
 }
