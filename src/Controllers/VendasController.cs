@@ -23,7 +23,7 @@ namespace zalvono.Controllers
         public async Task<IActionResult> Index()
         {
               return _context.Vendas != null ? 
-                          View(await _context.Vendas.ToListAsync()) :
+                          View(await _context.Vendas.Where(x => x.idEmpresa == Usuario().EmpresaId).ToListAsync()) :
                           Problem("Entity set 'ApplicationDbContext.Vendas'  is null.");
         }
 
@@ -36,7 +36,7 @@ namespace zalvono.Controllers
             }
 
             var venda = await _context.Vendas
-                .FirstOrDefaultAsync(m => m.idVenda == id);
+                .FirstOrDefaultAsync(m => m.idVenda == id && m.idEmpresa == Usuario().EmpresaId);
             if (venda == null)
             {
                 return NotFound();
@@ -58,6 +58,7 @@ namespace zalvono.Controllers
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> Create([Bind("idVenda,idEmpresa,idProduto,idServico,qndtPro,qndtSer,valorFInal")] Venda venda)
         {
+            venda.idEmpresa = Usuario().EmpresaId;
             if (ModelState.IsValid)
             {
                 _context.Add(venda);
@@ -76,7 +77,7 @@ namespace zalvono.Controllers
             }
 
             var venda = await _context.Vendas.FindAsync(id);
-            if (venda == null)
+            if (venda == null || venda.idEmpresa != Usuario().EmpresaId)
             {
                 return NotFound();
             }
@@ -90,10 +91,11 @@ namespace zalvono.Controllers
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> Edit(int id, [Bind("idVenda,idEmpresa,idProduto,idServico,qndtPro,qndtSer,valorFInal")] Venda venda)
         {
-            if (id != venda.idVenda)
+            if (id != venda.idVenda || !VendaExists(venda.idVenda))
             {
                 return NotFound();
             }
+            venda.idEmpresa = Usuario().EmpresaId;
 
             if (ModelState.IsValid)
             {
@@ -127,7 +129,7 @@ namespace zalvono.Controllers
             }
 
             var venda = await _context.Vendas
-                .FirstOrDefaultAsync(m => m.idVenda == id);
+                .FirstOrDefaultAsync(m => m.idVenda == id && m.idEmpresa == Usuario().EmpresaId);
             if (venda == null)
             {
                 return NotFound();
@@ -146,7 +148,7 @@ namespace zalvono.Controllers
                 return Problem("Entity set 'ApplicationDbContext.Vendas'  is null.");
             }
             var venda = await _context.Vendas.FindAsync(id);
-            if (venda != null)
+            if (venda != null && venda.idEmpresa == Usuario().EmpresaId)
             {
                 _context.Vendas.Remove(venda);
             }
@@ -157,7 +159,13 @@ namespace zalvono.Controllers
 
         private bool VendaExists(int id)
         {
-          return (_context.Vendas?.Any(e => e.idVenda == id)).GetValueOrDefault();
+          return (_context.Vendas?.Any(e => e.idVenda == id && e.idEmpresa == Usuario().EmpresaId)).GetValueOrDefault();
+        }
+
+        private ApplicationUser Usuario()
+        {
+            var email = User.Identity.Name;
+            return _context.Users.AsNoTracking().Where(x => x.Email == email).FirstOrDefault();
         }
     }
 }

@@ -36,8 +36,10 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
+            var email = User.Identity.Name;
+            ApplicationUser usuario = _context.Users.Where(x => x.Email == email).FirstOrDefault();
             var view_FollowUP = await _context.vw_followUp
-                .FirstOrDefaultAsync(m => m.idOpt == id);
+                .FirstOrDefaultAsync(m => m.idOpt == id && m.idEmpresa == usuario.EmpresaId);
             if (view_FollowUP == null)
             {
                 return NotFound();
@@ -115,7 +117,9 @@ namespace zalvono.Controllers
         public async Task<IActionResult> Edit(int id, [Bind("idOpt,idEmpresa,idCliente,nomeCompleto,telefone,idServico,descricao,followUp,idTrafego," +
         " dataContato,dataFollowUp, agendamento, observacao")] View_FollowUP view_FollowUP)
         {
-            if (id != view_FollowUP.idOpt)
+            var email = User.Identity.Name;
+            ApplicationUser usuario = _context.Users.Where(x => x.Email == email).FirstOrDefault();
+            if (id != view_FollowUP.idOpt || !_context.vw_followUp.Any(m => m.idOpt == id && m.idEmpresa == usuario.EmpresaId))
             {
                 return NotFound();
             }
@@ -128,7 +132,7 @@ namespace zalvono.Controllers
                     op.idServico = Convert.ToInt32(view_FollowUP.idServico);
                     op.idTrafego = Convert.ToInt32(view_FollowUP.idTrafego);
                     op.idCliente = Convert.ToInt32(view_FollowUP.idCliente);
-                    op.idEmpresa = Convert.ToInt32(view_FollowUP.idEmpresa);
+                    op.idEmpresa = usuario.EmpresaId;
                     op.idOpt = Convert.ToInt32(id);
                     op.dataContato = view_FollowUP.dataContato;
                     op.datafollowUP = DateTime.Now;

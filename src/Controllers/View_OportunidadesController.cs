@@ -24,6 +24,10 @@ namespace zalvono.Controllers
         {
             var emailusu = User.Identity.Name;
             ApplicationUser usuario = _context.Users.Where(x => x.Email == emailusu).FirstOrDefault();
+            if (usuario == null)
+            {
+                return NotFound();
+            }
             return _context.vw_oportunidades != null ?
                         View(await _context.vw_oportunidades.AsNoTracking().Where(x => x.idEmpresa == usuario.EmpresaId).ToListAsync()) :
                         Problem("Entity set 'ApplicationDbContext.vOportunidades'  is null.");
@@ -65,11 +69,26 @@ namespace zalvono.Controllers
         // For more details, see http://go.microsoft.com/fwlink/?LinkId=317598.
         [HttpPost]
         [ValidateAntiForgeryToken]
-        public async Task<IActionResult> Create([Bind("idOpt,empresa,dataContato,trafego,nomeCompleto,telefone,servico,agendamento")] View_Oportunidade view_Oportunidade)
+        public async Task<IActionResult> Create([Bind("idOpt,empresa,dataContato,trafego,nomeCompleto,telefone,servico,agendamento,idCliente,idServico,idTrafego,observacao")] View_Oportunidade view_Oportunidade)
         {
+            var emailusu = User.Identity.Name;
+            ApplicationUser usuario = _context.Users.Where(x => x.Email == emailusu).FirstOrDefault();
+            if (usuario == null)
+            {
+                return NotFound();
+            }
+
             if (ModelState.IsValid)
             {
-                _context.Add(view_Oportunidade);
+                Oportunidade o = new Oportunidade();
+                o.idServico = System.Convert.ToInt32(view_Oportunidade.idServico);
+                o.idTrafego = System.Convert.ToInt32(view_Oportunidade.idTrafego);
+                o.idCliente = System.Convert.ToInt32(view_Oportunidade.idCliente);
+                o.idEmpresa = usuario.EmpresaId;
+                o.dataContato = view_Oportunidade.dataContato;
+                o.obs = view_Oportunidade.observacao;
+                o.agendamento = System.Convert.ToInt32(view_Oportunidade.agendamento);
+                _context.Oportunidades.Add(o);
                 await _context.SaveChangesAsync();
                 return RedirectToAction(nameof(Index));
             }
@@ -148,6 +167,10 @@ namespace zalvono.Controllers
 
             var emailusu = User.Identity.Name;
             ApplicationUser usuario = _context.Users.Where(x => x.Email == emailusu).FirstOrDefault();
+            if (usuario == null)
+            {
+                return NotFound();
+            }
 
 
             // ================ PAINEL DE CONTROLE ======================

@@ -78,7 +78,26 @@ public class ComercialTests
         var resp = await s.Enviar($"/View_Oportunidades/Edit/{opt}", new() { ["idOpt"] = opt.ToString(), ["agendamento"] = "1", ["idTrafego"] = s.IdTrafego.ToString() });
         Assert.Equal(HttpStatusCode.NotFound, resp.StatusCode);
         await s.Enviar($"/View_Oportunidades/Delete/{opt}", new());
-        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND agendamento = 0 AND idEmpresa = @p1", opt, outra.EmpresaId));
+        Assert.Equal(HttpStatusCode.NotFound, (await s.Client.GetAsync($"/View_FollowUPs/Details/{opt}")).StatusCode);
+        resp = await s.Enviar($"/View_FollowUPs/Edit/{opt}", new() { ["idOpt"] = opt.ToString(), ["idEmpresa"] = s.EmpresaId.ToString(), ["observacao"] = "outra" });
+        Assert.Equal(HttpStatusCode.NotFound, resp.StatusCode);
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND agendamento = 0 AND idEmpresa = @p1 AND obs = 'primeiro contato'", opt, outra.EmpresaId));
+    }
+
+    [Fact]
+    public async Task Oportunidade_criada_fica_na_empresa_do_usuario()
+    {
+        var s = await app.NovaSessao();
+        var outra = await app.NovaSessao();
+        int cliente = Convert.ToInt32(await app.Sql("INSERT INTO Clientes (idEmpresa, nomeCompleto, email) VALUES (@p0, 'Gil Souto', 'g@teste.example'); SELECT LAST_INSERT_ID();", s.EmpresaId));
+        var resp = await s.Enviar("/View_Oportunidades/Create", new()
+        {
+            ["idEmpresa"] = outra.EmpresaId.ToString(), ["idCliente"] = cliente.ToString(), ["idServico"] = s.IdServico.ToString(),
+            ["idTrafego"] = s.IdTrafego.ToString(), ["dataContato"] = "2024-05-02T10:00", ["agendamento"] = "0", ["observacao"] = "pelo site",
+        });
+        Assert.Equal("/View_Oportunidades", resp.Headers.Location!.OriginalString);
+        Assert.Contains("Gil Souto", await s.Html("/View_FollowUPs/Index"));
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idCliente = @p0 AND idEmpresa = @p1 AND obs = 'pelo site'", cliente, s.EmpresaId));
     }
 
     [Fact]
@@ -88,7 +107,7 @@ public class ComercialTests
         int opt = await NovaOportunidade(s, "Fabio Reis", followUp: 2);
 
         string pagina = Link(await s.Html("/View_FollowUPs/Index"), $"/View_FollowUPs/Edit/{opt}?");
-        var resp = await Submeter(s, pagina, new() { ["observacao"] = "ligar semana que vem" });
+        var resp = await Submeter(s, pagina, new() { ["observacao"] = "ligar semana que vem", ["idEmpresa"] = "1" });
         Assert.Equal("/View_FollowUPs", resp.Headers.Location!.OriginalString);
 
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Oportunidades WHERE idOpt = @p0 AND followUP = 3 AND ABS(TIMESTAMPDIFF(SECOND, datafollowUP, NOW())) < 120 " +
@@ -170,5 +189,24 @@ public class ComercialTests
         await s.Enviar($"/Vendas/Delete/{id}", new(), $"/Vendas/Delete/{id}");
         Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM Vendas WHERE idVenda = @p0", id));
         Assert.DoesNotContain($"/Vendas/Details/{id}\"", await s.Html("/Vendas/Index"));
+    }
+
+    [Fact]
+    public async Task Venda_de_outra_empresa_nao_e_vista_nem_alterada()
+    {
+        var s = await app.NovaSessao();
+        var outra = await app.NovaSessao();
+        int id = Convert.ToInt32(await app.Sql("INSERT INTO Vendas (idEmpresa, idProduto, idServico, qndtPro, qndtSer, valorFInal) VALUES (@p0, 3, 1, 1, 1, 99); SELECT LAST_INSERT_ID();", outra.EmpresaId));
+
+        Assert.DoesNotContain($"/Vendas/Details/{id}\"", await s.Html("/Vendas/Index"));
+        foreach (var url in new[] { "Details", "Edit", "Delete" })
+            Assert.Equal(HttpStatusCode.NotFound, (await s.Client.GetAsync($"/Vendas/{url}/{id}")).StatusCode);
+        var resp = await s.Enviar($"/Vendas/Edit/{id}", new() { ["idVenda"] = id.ToString(), ["idEmpresa"] = outra.EmpresaId.ToString(), ["valorFInal"] = "1" });
+        Assert.Equal(HttpStatusCode.NotFound, resp.StatusCode);
+        await s.Enviar($"/Vendas/Delete/{id}", new());
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Vendas WHERE idVenda = @p0 AND idEmpresa = @p1 AND valorFInal = 99", id, outra.EmpresaId));
+
+        await Submeter(s, "/Vendas/Create", new() { ["idEmpresa"] = outra.EmpresaId.ToString(), ["idProduto"] = "4", ["qndtPro"] = "1", ["idServico"] = "1", ["qndtSer"] = "1", ["valorFInal"] = "10" });
+        Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Vendas WHERE idEmpresa = @p0 AND idProduto = 4", s.EmpresaId));
     }
 }
