@@ -27,6 +27,13 @@ namespace zalvono.Controllers
         [HttpGet("{idCliente}")]
         public IActionResult ObterHistorico(int? idCliente)
         {
+            string name = User.Identity.Name;
+            ApplicationUser usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
+
+            if (!_context.Clientes.Any(x => x.idCliente == idCliente && x.idEmpresa == usuario.EmpresaId))
+            {
+                return NotFound();
+            }
 
             List<View_Historico> list = _context.vw_historico.Where(a => a.idCliente == idCliente).ToList();
 

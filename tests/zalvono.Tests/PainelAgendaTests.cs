@@ -168,6 +168,7 @@ public class PainelAgendaTests
         Assert.Equal("Limpeza de pele", h.GetProperty("descricao").GetString());
         Assert.Equal("NÃO", h.GetProperty("s_Presenca").GetString());
         Assert.Equal("[\"Nenhum agendamento encontrado!\"]", await Json(s, $"/api/View_Historicos/{semAgenda}"));
+        Assert.Equal(HttpStatusCode.NotFound, (await (await app.NovaSessao()).Client.GetAsync($"/api/View_Historicos/{c}")).StatusCode);
     }
 
     [Fact]
