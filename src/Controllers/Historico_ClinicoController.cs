@@ -91,6 +91,7 @@ namespace zalvono.Controllers
                 await _context.SaveChangesAsync();
                 return RedirectToAction(nameof(Create), "Tratamento_Estetico", new { @idCliente = historico_Clinico.idCliente });
             }
+            viewbags();
             return View(historico_Clinico);
         }
 
@@ -553,7 +554,7 @@ namespace zalvono.Controllers
                 string link = "/ClientesCompleto/Details/" + historico_Clinico.idCliente.ToString();
                 return Redirect(link);
             }
-            return View(historico_Clinico);
+            return await Edit(historico_Clinico.idCliente);
         }
 
         // GET: Historico_Clinico/Delete/5
