@@ -85,7 +85,7 @@ namespace zalvono.Controllers
 
             var usuario = _context.Users.AsNoTracking().Where(x => x.Email == email).FirstOrDefault();
 
-            var empresa = _context.Empresas.AsNoTracking().Where(y => y.idEmpresa == usuario.EmpresaId).FirstOrDefault();
+            var empresas = _context.Empresas.AsNoTracking().ToDictionary(y => y.idEmpresa, y => y.nome);
 
             List<Cliente> clientes = _context.Clientes.AsNoTracking().ToList();
 
@@ -103,14 +103,14 @@ namespace zalvono.Controllers
 
                 p.idCliente = clientes[i].idCliente;
                 p.idEmpresa = clientes[i].idEmpresa;
-                p.Empresa = empresa.nome;
+                p.Empresa = empresas[clientes[i].idEmpresa];
                 p.nomeCompleto = textInfo.ToTitleCase(clientes[i].nomeCompleto);
 
                 t = _context.Telefones.Where(x => x.idCliente == clientes[i].idCliente).FirstOrDefault();
 
-                p.idTelefone = t.idTelefone;
-                p.telefone = t.telefone;
-                p.tipo = textInfo.ToTitleCase(Convert.ToString(t.tipo));
+                p.idTelefone = t?.idTelefone;
+                p.telefone = t?.telefone;
+                p.tipo = textInfo.ToTitleCase(Convert.ToString(t?.tipo));
 
                 clientecompletos.Add(p);
             }
@@ -136,6 +136,11 @@ namespace zalvono.Controllers
             }
 
             var q = _context.vw_clientes.AsNoTracking().Where(x => x.idCliente == id).FirstOrDefault();
+
+            if (q == null)
+            {
+                return NotFound();
+            }
 
             clientecompleto.idCliente = q.idCliente;
             clientecompleto.idTelefone = q.idTelefone;
@@ -178,7 +183,7 @@ namespace zalvono.Controllers
             var usuario = _context.Users.AsNoTracking().Where(x => x.Email == email).FirstOrDefault();
 
             //As tres variáveis abaixo comparam os nomes, SE o nomes forem iguais a mesma coisa estará em verde, então converte-se os nomes em min para comparação não ser prejudicada
-            string ncli = clientecompleto.nomeCompleto.ToLower();
+            string ncli = clientecompleto.nomeCompleto?.ToLower();
             var clienteEncontrado = _context.Clientes.AsNoTracking().Where(x => x.nomeCompleto.ToLower().Equals(ncli) && x.idEmpresa == usuario.EmpresaId).FirstOrDefault();
 
             if (clienteEncontrado == null)
@@ -199,7 +204,7 @@ namespace zalvono.Controllers
 
                 if (ModelState.IsValid)
                 {
-                    if (User.IsInRole("Adm_local") || User.IsInRole("User"))
+                    if (User.IsInRole("Adm_local") || User.IsInRole("User") || User.IsInRole("Adm") || User.IsInRole("System"))
                     {
                         cliente.idEmpresa = usuario.EmpresaId;
                         cliente.nomeCompleto = textInfo.ToLower(clientecompleto.nomeCompleto);
@@ -244,6 +249,11 @@ namespace zalvono.Controllers
                         int id = query.idCliente;
                         string nomecompleto = query.nomeCompleto;
                     }
+                }
+                else
+                {
+                    viewbagGeral();
+                    return View(clientecompleto);
                 }
 
                 switch (clientecompleto.entrada)
@@ -380,7 +390,8 @@ namespace zalvono.Controllers
                         return RedirectToAction("Index", "View_Oportunidades");
                 }
             }
-            return View();
+            viewbagGeral();
+            return View(clientecompleto);
         }
 
         // Deletar cliente completo

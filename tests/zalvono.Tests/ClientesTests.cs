@@ -93,7 +93,8 @@ public class ClientesTests
         foreach (var (campo, valor, mensagem) in new[] {
             ("tipo", "", "é necessário o telefone e tipo de telefone"),
             ("idTrafego", "", "é necessário selecionar o origem de entrada"),
-            ("nomeCompleto", "JOANA prado", "Cliente já cadastrado") })
+            ("nomeCompleto", "JOANA prado", "Cliente já cadastrado"),
+            ("email", "", "The E-mail field is required.") })
         {
             var dados = Cliente(s, "Outra Pessoa", null);
             dados[campo] = valor;
@@ -118,7 +119,10 @@ public class ClientesTests
         Assert.Contains("joana prado", lista);
         Assert.Matches($"/ClientesCompleto/Edit/{id}\\?entrada=1&idtelefone=\\d+&idEmpresa={s.EmpresaId}&nomeCompleto=joana%20prado&rg=1234567&cpf=12345678901&dtNascimento=1990-05-10&email=joana@teste.example&telefone=11%2098888-7777&tipo=MOVEL\"", lista);
         Assert.Contains($"/ClientesCompleto/Details/{id}\"", lista);
-        Assert.Contains("Joana Prado", await s.Html("/ClientesCompleto/Index"));
+        await app.Sql("INSERT INTO Clientes (idEmpresa, nomeCompleto) VALUES (@p0, 'sem telefone')", s.EmpresaId);
+        string completo = await s.Html("/ClientesCompleto/Index");
+        Assert.Contains("Joana Prado", completo);
+        Assert.Contains("Sem Telefone", completo);
         string detalhes = await s.Html($"/View_Clientes/Details/{id}");
         Assert.Contains("joana@teste.example", detalhes);
         Assert.Contains("10/05/1990", detalhes);
@@ -179,6 +183,21 @@ public class ClientesTests
         Assert.Equal("joana prado", await app.Sql("SELECT nomeCompleto FROM Clientes WHERE idCliente = @p0", id));
         Assert.DoesNotContain("joana prado", await outra.Html("/View_Clientes/Index"));
         Assert.DoesNotContain("joana prado", await outra.Html("/api/View_Clientes"));
+    }
+
+    [Fact]
+    public async Task Administrador_cadastra_ve_a_empresa_de_cada_cliente_e_id_inexistente_e_404()
+    {
+        var s = await app.NovaSessao();
+        await CriarCliente(s, "Joana Prado");
+        var adm = await app.NovaSessao("Adm");
+        int id = await CriarCliente(adm, "Lia Adm");
+        Assert.Equal(adm.EmpresaId, await app.Contar("SELECT idEmpresa FROM Clientes WHERE idCliente = @p0", id));
+
+        string html = await adm.Html("/ClientesCompleto/Index");
+        foreach (var (nome, empresa) in new[] { ("Joana Prado", s.EmpresaId), ("Lia Adm", adm.EmpresaId) })
+            Assert.Matches($"<td>{nome}</td>\\s*<td>{await app.Sql("SELECT nome FROM Empresas WHERE idEmpresa = @p0", empresa)}</td>", html);
+        Assert.Equal(HttpStatusCode.NotFound, (await adm.Client.GetAsync("/ClientesCompleto/Details/999999")).StatusCode);
     }
 
     [Fact]
