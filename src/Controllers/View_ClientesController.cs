@@ -94,6 +94,13 @@ namespace zalvono.Controllers
         public async Task<IActionResult> Create([Bind("idCliente,idEmpresa,idTelefone,nomeEmpresa,nomeCompleto,email,telefone,idTipo" +
             " ,tipo")] View_Cliente view_Cliente)
         {
+            ApplicationUser? usuario = UsuarioLogado();
+
+            if (view_Cliente.idEmpresa != usuario.EmpresaId)
+            {
+                return NotFound();
+            }
+
             if (ModelState.IsValid)
             {
                 _context.Add(view_Cliente);

@@ -180,6 +180,7 @@ public class ClientesTests
             ["nomeCompleto"] = "invadido", ["email"] = "x@x.example", ["tipo"] = "1", ["entrada"] = "1" });
         Assert.Equal(HttpStatusCode.NotFound, r.StatusCode);
         Assert.Equal(HttpStatusCode.NotFound, (await outra.Enviar($"/ClientesCompleto/Delete/{id}", new())).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await outra.Enviar("/View_Clientes/Create", new() { ["idEmpresa"] = dona.EmpresaId.ToString(), ["nomeCompleto"] = "invadido" })).StatusCode);
         Assert.Equal("joana prado", await app.Sql("SELECT nomeCompleto FROM Clientes WHERE idCliente = @p0", id));
         Assert.DoesNotContain("joana prado", await outra.Html("/View_Clientes/Index"));
         Assert.DoesNotContain("joana prado", await outra.Html("/api/View_Clientes"));
