@@ -249,7 +249,7 @@ namespace zalvono.Controllers
             DateTime dtInicial = Convert.ToDateTime(horaInicial);
             DateTime dtFinal = Convert.ToDateTime(horaFinal).AddDays(30);
 
-            string sWebRootFolder = Path.Combine(hostingEnvironment.WebRootPath, "relatorios");
+            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
             if (!Directory.Exists(sWebRootFolder))
             {
                 Directory.CreateDirectory(sWebRootFolder);
@@ -349,6 +349,7 @@ namespace zalvono.Controllers
             {
                 await stream.CopyToAsync(memory);
             }
+            Directory.Delete(sWebRootFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
@@ -361,7 +362,7 @@ namespace zalvono.Controllers
 
             string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
 
-            string sWebRootFolder = Path.Combine(hostingEnvironment.WebRootPath, "relatorios");
+            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
             if (!Directory.Exists(sWebRootFolder))
             {
                 Directory.CreateDirectory(sWebRootFolder);
@@ -446,6 +447,7 @@ namespace zalvono.Controllers
             {
                 await stream.CopyToAsync(memory);
             }
+            Directory.Delete(sWebRootFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
@@ -458,7 +460,7 @@ namespace zalvono.Controllers
 
             string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
 
-            string sWebRootFolder = Path.Combine(hostingEnvironment.WebRootPath, "relatorios");
+            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
             if (!Directory.Exists(sWebRootFolder))
             {
                 Directory.CreateDirectory(sWebRootFolder);
@@ -542,6 +544,7 @@ namespace zalvono.Controllers
             {
                 await stream.CopyToAsync(memory);
             }
+            Directory.Delete(sWebRootFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
@@ -554,7 +557,7 @@ namespace zalvono.Controllers
 
             string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
 
-            string sWebRootFolder = Path.Combine(hostingEnvironment.WebRootPath, "relatorios");
+            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
             if (!Directory.Exists(sWebRootFolder))
             {
                 Directory.CreateDirectory(sWebRootFolder);
@@ -634,6 +637,7 @@ namespace zalvono.Controllers
             {
                 await stream.CopyToAsync(memory);
             }
+            Directory.Delete(sWebRootFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);

@@ -98,6 +98,7 @@ public class PainelAgendaTests
     {
         var resp = await s.Client.GetAsync("/View_RelatorioAgendas/" + acao);
         Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", resp.Content.Headers.ContentType!.MediaType);
+        Assert.Equal(HttpStatusCode.NotFound, (await s.App.CreateClient().GetAsync("/relatorios/" + resp.Content.Headers.ContentDisposition!.FileName)).StatusCode);
         var folha = new XSSFWorkbook(await resp.Content.ReadAsStreamAsync()).GetSheetAt(0);
         return Enumerable.Range(0, folha.LastRowNum + 1).Select(i => folha.GetRow(i).Cells.Select(c => c.StringCellValue).ToList()).ToList();
     }
