@@ -114,9 +114,11 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas
                 .FirstOrDefaultAsync(m => m.id == id);
-            if (view_RelatorioAgendas == null)
+            if (view_RelatorioAgendas == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && view_RelatorioAgendas.idEmpresa != usuario?.EmpresaId))
             {
                 return NotFound();
             }
@@ -137,8 +139,14 @@ namespace zalvono.Controllers
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> Create([Bind("id,idEmpresa,tipo,motivo,dataCancelada,Cliente,Profissional,Servico")] View_RelatorioAgendas view_RelatorioAgendas)
         {
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             if (ModelState.IsValid)
             {
+                if (!User.IsInRole("Adm") && !User.IsInRole("System"))
+                {
+                    view_RelatorioAgendas.idEmpresa = usuario.EmpresaId;
+                }
                 _context.Add(view_RelatorioAgendas);
                 await _context.SaveChangesAsync();
                 return RedirectToAction(nameof(Index));
@@ -154,8 +162,10 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas.FindAsync(id);
-            if (view_RelatorioAgendas == null)
+            if (view_RelatorioAgendas == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && view_RelatorioAgendas.idEmpresa != usuario?.EmpresaId))
             {
                 return NotFound();
             }
@@ -172,6 +182,18 @@ namespace zalvono.Controllers
             if (id != view_RelatorioAgendas.id)
             {
                 return NotFound();
+            }
+
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
+            var existente = await _context.vw_rel_agendasAlteradas.AsNoTracking().FirstOrDefaultAsync(m => m.id == id);
+            if (existente == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && existente.idEmpresa != usuario?.EmpresaId))
+            {
+                return NotFound();
+            }
+            if (!User.IsInRole("Adm") && !User.IsInRole("System"))
+            {
+                view_RelatorioAgendas.idEmpresa = existente.idEmpresa;
             }
 
             if (ModelState.IsValid)
@@ -205,9 +227,11 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas
                 .FirstOrDefaultAsync(m => m.id == id);
-            if (view_RelatorioAgendas == null)
+            if (view_RelatorioAgendas == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && view_RelatorioAgendas.idEmpresa != usuario?.EmpresaId))
             {
                 return NotFound();
             }
@@ -224,8 +248,10 @@ namespace zalvono.Controllers
             {
                 return Problem("Entity set 'ApplicationDbContext.vw_rel_agendasAlteradas'  is null.");
             }
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas.FindAsync(id);
-            if (view_RelatorioAgendas != null)
+            if (view_RelatorioAgendas != null && (User.IsInRole("Adm") || User.IsInRole("System") || view_RelatorioAgendas.idEmpresa == usuario?.EmpresaId))
             {
                 _context.vw_rel_agendasAlteradas.Remove(view_RelatorioAgendas);
             }

@@ -138,6 +138,12 @@ public class PainelAgendaTests
         string detalhes = await s.Html($"/View_RelatorioAgendas/Details/{alterado}");
         Assert.Contains("Cliente doente", detalhes);
         Assert.Contains("Elisa Prado", detalhes);
+        Assert.Contains("Cliente doente", await adm.Html($"/View_RelatorioAgendas/Details/{alterado}"));
+        var outra = await app.NovaSessao();
+        foreach (var acao in new[] { "Details", "Edit", "Delete" })
+            Assert.Equal(HttpStatusCode.NotFound, (await outra.Client.GetAsync($"/View_RelatorioAgendas/{acao}/{alterado}")).StatusCode);
+        var resp = await outra.Enviar($"/View_RelatorioAgendas/Edit/{alterado}", new() { ["id"] = alterado.ToString(), ["idEmpresa"] = outra.EmpresaId.ToString(), ["motivo"] = "outro" });
+        Assert.Equal(HttpStatusCode.NotFound, resp.StatusCode);
 
         string Data(DateTime d) => d.ToString(Br);
         var linha = new List<string> { "Elisa Prado", "cli@teste.example", "11999990000", Data(nascimento) };
