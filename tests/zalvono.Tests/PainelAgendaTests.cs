@@ -88,6 +88,9 @@ public class PainelAgendaTests
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Agendamentos WHERE idagendamento = @p0", id));
 
         int motivo = Convert.ToInt32(await app.Sql("INSERT INTO MotivosCancelamentoAgenda (descricao, idTipo) VALUES ('Viagem', 1); SELECT LAST_INSERT_ID();"));
+        var outra = await app.NovaSessao();
+        foreach (var (metodo, url) in new[] { (HttpMethod.Get, $"{id}"), (HttpMethod.Put, $"{id}/1/1"), (HttpMethod.Delete, $"{id}/1/{motivo}") })
+            Assert.Equal(HttpStatusCode.NotFound, (await outra.Client.SendAsync(new HttpRequestMessage(metodo, "/api/Agendamentos/" + url))).StatusCode);
         Assert.Equal(HttpStatusCode.NoContent, (await s.Client.DeleteAsync($"/api/Agendamentos/{id}/1/{motivo}")).StatusCode);
         Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM Agendamentos WHERE idagendamento = @p0", id));
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Agendamentos_alterados WHERE idEmpresa = @p0 AND idCliente = @p1 AND idTipo = 1 AND idMotivo = @p2 AND idServico = @p3 AND idProfissional = @p4 AND dataCancelada = @p5", s.EmpresaId, c, motivo, await Peeling(s), s.IdProfissional, inicio));

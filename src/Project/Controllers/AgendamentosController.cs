@@ -36,7 +36,7 @@ namespace Project.Controllers
             .Where(x => x.Email == name)
             .FirstOrDefaultAsync();
 
-            if (_context.vw_agenda == null) return NotFound();
+            if (_context.vw_agenda == null || usuario == null) return NotFound();
 
             try
             {
@@ -58,9 +58,11 @@ namespace Project.Controllers
             {
                 return NotFound();
             }
+            var name = User.Identity.Name;
+            ApplicationUser usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var agendamento = await _context.Agendamentos.FindAsync(id);
 
-            if (agendamento == null)
+            if (agendamento == null || agendamento.idEmpresa != usuario?.EmpresaId)
             {
                 return NotFound();
             }
@@ -73,6 +75,8 @@ namespace Project.Controllers
         [HttpPut("{id}/{confirmacao}/{presenca}")]
         public async Task<IActionResult> PutAgendamento(int id, int confirmacao, int presenca)
         {
+            var name = User.Identity.Name;
+            ApplicationUser usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var agendamento = new Agendamento();
 
             agendamento = _context.Agendamentos
@@ -82,6 +86,11 @@ namespace Project.Controllers
             if (agendamento == null || id != agendamento.idagendamento)
             {
                 return BadRequest();
+            }
+
+            if (agendamento.idEmpresa != usuario?.EmpresaId)
+            {
+                return NotFound();
             }
 
             agendamento.conf_presenca = confirmacao;
@@ -126,6 +135,11 @@ namespace Project.Controllers
                 return Problem("Entity set 'SchedulerDbContext.Events'  is null.");
             }
 
+            if (usuario == null || servico == null)
+            {
+                return BadRequest();
+            }
+
             var agendamento = new zalvono.Models.Agendamento();
 
             agendamento.idagendamento = agenda1.Id;
@@ -157,9 +171,11 @@ namespace Project.Controllers
 
             if (idTipo != 0 && idMotivo != 0)
             {
+                var name = User.Identity.Name;
+                ApplicationUser usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
                 var agendamento = await _context.Agendamentos.FindAsync(id);
 
-                if (agendamento == null)
+                if (agendamento == null || agendamento.idEmpresa != usuario?.EmpresaId)
                 {
                     return NotFound();
                 }
