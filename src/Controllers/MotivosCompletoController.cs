@@ -47,6 +47,11 @@ namespace zalvono.Controllers
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> Create([Bind("idMotivo, motivo, idTipo, tipo")] MotivoCompleto motivoscompleto)
         {//Criando método que irá chamar as informações
+            if (!ModelState.IsValid)
+            {
+                ViewBag.ErrorMessage = "Informe o motivo e o tipo!";
+                return View("NotFound");
+            }
             string descricao = motivoscompleto.motivo.ToLower();
             string tipo = motivoscompleto.tipo.ToLower();
             var motivo = _context.vw_motivoscancelamentos.AsNoTracking().Where(x => x.descricao.Equals(descricao) && x.tipo.Equals(tipo)).FirstOrDefault();

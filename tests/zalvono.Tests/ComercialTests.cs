@@ -119,7 +119,7 @@ public class ComercialTests
     }
 
     [Fact]
-    public async Task Motivo_repetido_do_mesmo_tipo_e_recusado()
+    public async Task Motivo_repetido_do_mesmo_tipo_ou_sem_tipo_e_recusado()
     {
         var s = await app.NovaSessao();
         string motivo = "desistiu " + Guid.NewGuid().ToString("N")[..6];
@@ -128,6 +128,9 @@ public class ComercialTests
         var resp = await s.Enviar("/MotivosCompleto/Create", new() { ["motivo"] = motivo.ToUpper(), ["idTipo"] = "1", ["tipo"] = "Cancelamento" }, "/MotivosCompleto/Create");
         Assert.Contains("Motivo já está cadastrado!", WebUtility.HtmlDecode(await resp.Content.ReadAsStringAsync()));
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM MotivosCancelamentoAgenda WHERE descricao = @p0", motivo));
+
+        resp = await s.Enviar("/MotivosCompleto/Create", new() { ["motivo"] = "novo " + motivo, ["idTipo"] = "1" }, "/MotivosCompleto/Create");
+        Assert.Contains("Informe o motivo e o tipo!", WebUtility.HtmlDecode(await resp.Content.ReadAsStringAsync()));
     }
 
     [Fact]
