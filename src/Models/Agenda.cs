@@ -36,59 +36,59 @@ namespace zalvono.Models
         public bool domingo { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? segIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? segFim { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? terIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? terFim { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? quaIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? quaFim { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? quiIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? quiFim { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? sexIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? sexFim { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? sabIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? sabFim { get; set; }
 
         [Display(Name = "Hora Inicial")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? domIni { get; set; }
 
         [Display(Name = "Hora Final")]
-        [DisplayFormat(DataFormatString = "{hh:mm tt}")]
+        [DisplayFormat(DataFormatString = "{0:hh:mm tt}")]
         public string? domFim { get; set; }
     }
 }
