@@ -32,7 +32,7 @@ namespace zalvono.Controllers
         }
         public IActionResult Index2()
         {
-            WebClient client = new WebClient();
+            using WebClient client = new WebClient();
             string url = $"{_configuration["Clima:BaseUrl"]}/data/2.5/weather?id=3457001&lang=pt_br&appid={_configuration["Clima:AppId"]}&units=metric";
             string json = client.DownloadString(url);
             WeatherInfo.root data = JsonConvert.DeserializeObject<WeatherInfo.root>(json);
@@ -60,9 +60,9 @@ namespace zalvono.Controllers
             string userEmail = User.Identity.Name;
             ApplicationUser usuario = _context.Users.Where(x => x.Email == userEmail).FirstOrDefault();
             var empresaId = usuario?.EmpresaId;
-            List<string> data = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).Select(x => x.DATA.Month.ToString()).ToList();
+            List<string> data = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).OrderBy(x => x.DATA).Select(x => x.DATA.Month.ToString()).ToList();
             dataVM.Add(data);
-            List<decimal> name = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).Select(x => x.preco).ToList();
+            List<decimal> name = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).OrderBy(x => x.DATA).Select(x => x.preco).ToList();
             dataVM.Add(name);
             return dataVM;
         }
