@@ -88,6 +88,9 @@ public class PainelAgendaTests
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Agendamentos WHERE idagendamento = @p0", id));
 
         int motivo = Convert.ToInt32(await app.Sql("INSERT INTO MotivosCancelamentoAgenda (descricao, idTipo) VALUES ('Viagem', 1); SELECT LAST_INSERT_ID();"));
+        var outra = await app.NovaSessao();
+        foreach (var (metodo, url) in new[] { (HttpMethod.Get, $"{id}"), (HttpMethod.Put, $"{id}/1/1"), (HttpMethod.Delete, $"{id}/1/{motivo}") })
+            Assert.Equal(HttpStatusCode.NotFound, (await outra.Client.SendAsync(new HttpRequestMessage(metodo, "/api/Agendamentos/" + url))).StatusCode);
         Assert.Equal(HttpStatusCode.NoContent, (await s.Client.DeleteAsync($"/api/Agendamentos/{id}/1/{motivo}")).StatusCode);
         Assert.Equal(0L, await app.Contar("SELECT COUNT(*) FROM Agendamentos WHERE idagendamento = @p0", id));
         Assert.Equal(1L, await app.Contar("SELECT COUNT(*) FROM Agendamentos_alterados WHERE idEmpresa = @p0 AND idCliente = @p1 AND idTipo = 1 AND idMotivo = @p2 AND idServico = @p3 AND idProfissional = @p4 AND dataCancelada = @p5", s.EmpresaId, c, motivo, await Peeling(s), s.IdProfissional, inicio));
@@ -98,6 +101,7 @@ public class PainelAgendaTests
     {
         var resp = await s.Client.GetAsync("/View_RelatorioAgendas/" + acao);
         Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", resp.Content.Headers.ContentType!.MediaType);
+        Assert.Equal(HttpStatusCode.NotFound, (await s.App.CreateClient().GetAsync("/relatorios/" + resp.Content.Headers.ContentDisposition!.FileName)).StatusCode);
         var folha = new XSSFWorkbook(await resp.Content.ReadAsStreamAsync()).GetSheetAt(0);
         return Enumerable.Range(0, folha.LastRowNum + 1).Select(i => folha.GetRow(i).Cells.Select(c => c.StringCellValue).ToList()).ToList();
     }
@@ -137,6 +141,12 @@ public class PainelAgendaTests
         string detalhes = await s.Html($"/View_RelatorioAgendas/Details/{alterado}");
         Assert.Contains("Cliente doente", detalhes);
         Assert.Contains("Elisa Prado", detalhes);
+        Assert.Contains("Cliente doente", await adm.Html($"/View_RelatorioAgendas/Details/{alterado}"));
+        var outra = await app.NovaSessao();
+        foreach (var acao in new[] { "Details", "Edit", "Delete" })
+            Assert.Equal(HttpStatusCode.NotFound, (await outra.Client.GetAsync($"/View_RelatorioAgendas/{acao}/{alterado}")).StatusCode);
+        var resp = await outra.Enviar($"/View_RelatorioAgendas/Edit/{alterado}", new() { ["id"] = alterado.ToString(), ["idEmpresa"] = outra.EmpresaId.ToString(), ["motivo"] = "outro" });
+        Assert.Equal(HttpStatusCode.NotFound, resp.StatusCode);
 
         string Data(DateTime d) => d.ToString(Br);
         var linha = new List<string> { "Elisa Prado", "cli@teste.example", "11999990000", Data(nascimento) };
