@@ -114,11 +114,9 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
-            var name = User.Identity.Name;
-            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas
                 .FirstOrDefaultAsync(m => m.id == id);
-            if (view_RelatorioAgendas == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && view_RelatorioAgendas.idEmpresa != usuario?.EmpresaId))
+            if (view_RelatorioAgendas == null || !DaEmpresaDoUsuario(view_RelatorioAgendas.idEmpresa))
             {
                 return NotFound();
             }
@@ -162,10 +160,8 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
-            var name = User.Identity.Name;
-            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas.FindAsync(id);
-            if (view_RelatorioAgendas == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && view_RelatorioAgendas.idEmpresa != usuario?.EmpresaId))
+            if (view_RelatorioAgendas == null || !DaEmpresaDoUsuario(view_RelatorioAgendas.idEmpresa))
             {
                 return NotFound();
             }
@@ -184,10 +180,8 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
-            var name = User.Identity.Name;
-            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var existente = await _context.vw_rel_agendasAlteradas.AsNoTracking().FirstOrDefaultAsync(m => m.id == id);
-            if (existente == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && existente.idEmpresa != usuario?.EmpresaId))
+            if (existente == null || !DaEmpresaDoUsuario(existente.idEmpresa))
             {
                 return NotFound();
             }
@@ -227,11 +221,9 @@ namespace zalvono.Controllers
                 return NotFound();
             }
 
-            var name = User.Identity.Name;
-            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas
                 .FirstOrDefaultAsync(m => m.id == id);
-            if (view_RelatorioAgendas == null || (!User.IsInRole("Adm") && !User.IsInRole("System") && view_RelatorioAgendas.idEmpresa != usuario?.EmpresaId))
+            if (view_RelatorioAgendas == null || !DaEmpresaDoUsuario(view_RelatorioAgendas.idEmpresa))
             {
                 return NotFound();
             }
@@ -248,16 +240,25 @@ namespace zalvono.Controllers
             {
                 return Problem("Entity set 'ApplicationDbContext.vw_rel_agendasAlteradas'  is null.");
             }
-            var name = User.Identity.Name;
-            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
             var view_RelatorioAgendas = await _context.vw_rel_agendasAlteradas.FindAsync(id);
-            if (view_RelatorioAgendas != null && (User.IsInRole("Adm") || User.IsInRole("System") || view_RelatorioAgendas.idEmpresa == usuario?.EmpresaId))
+            if (view_RelatorioAgendas != null && DaEmpresaDoUsuario(view_RelatorioAgendas.idEmpresa))
             {
                 _context.vw_rel_agendasAlteradas.Remove(view_RelatorioAgendas);
             }
             
             await _context.SaveChangesAsync();
             return RedirectToAction(nameof(Index));
+        }
+
+        private bool DaEmpresaDoUsuario(int idEmpresa)
+        {
+            if (User.IsInRole("Adm") || User.IsInRole("System"))
+            {
+                return true;
+            }
+            var name = User.Identity.Name;
+            var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
+            return idEmpresa == usuario?.EmpresaId;
         }
 
         public async Task<IActionResult> AgendamentosExcel()
