@@ -276,16 +276,14 @@ namespace zalvono.Controllers
             DateTime dtInicial = Convert.ToDateTime(horaInicial);
             DateTime dtFinal = Convert.ToDateTime(horaFinal).AddDays(30);
 
-            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
-            if (!Directory.Exists(sWebRootFolder))
+            string sTempFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
+            if (!Directory.Exists(sTempFolder))
             {
-                Directory.CreateDirectory(sWebRootFolder);
+                Directory.CreateDirectory(sTempFolder);
             }
             string sFileName = "Agendamentos_" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "-" + DateTime.Now.Minute.ToString() + "-" + DateTime.Now.Second.ToString() + ".xlsx";
-            string URL = string.Format("{0}://{1}/{2}", Request.Scheme, Request.Host, sFileName);
-            FileInfo file = new FileInfo(Path.Combine(sWebRootFolder, sFileName));
             var memory = new MemoryStream();
-            using (var fs = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Create, FileAccess.Write))
+            using (var fs = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Create, FileAccess.Write))
             {
                 IWorkbook workbook = new XSSFWorkbook();
                 ISheet excelSheet = workbook.CreateSheet(this.RouteData.Values["controller"].ToString());
@@ -372,11 +370,11 @@ namespace zalvono.Controllers
                 workbook.Write(fs);
             }
 
-            using (var stream = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Open))
+            using (var stream = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Open))
             {
                 await stream.CopyToAsync(memory);
             }
-            Directory.Delete(sWebRootFolder, true);
+            Directory.Delete(sTempFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
@@ -387,18 +385,14 @@ namespace zalvono.Controllers
             var name = User.Identity.Name;
             var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
 
-            string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
-
-            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
-            if (!Directory.Exists(sWebRootFolder))
+            string sTempFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
+            if (!Directory.Exists(sTempFolder))
             {
-                Directory.CreateDirectory(sWebRootFolder);
+                Directory.CreateDirectory(sTempFolder);
             }
             string sFileName = "Aniversariantes_" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "-" + DateTime.Now.Minute.ToString() + "-" + DateTime.Now.Second.ToString() + ".xlsx";
-            string URL = string.Format("{0}://{1}/{2}", Request.Scheme, Request.Host, sFileName);
-            FileInfo file = new FileInfo(Path.Combine(sWebRootFolder, sFileName));
             var memory = new MemoryStream();
-            using (var fs = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Create, FileAccess.Write))
+            using (var fs = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Create, FileAccess.Write))
             {
                 IWorkbook workbook = new XSSFWorkbook();
                 ISheet excelSheet = workbook.CreateSheet(this.RouteData.Values["controller"].ToString());
@@ -470,11 +464,11 @@ namespace zalvono.Controllers
                 workbook.Write(fs);
             }
 
-            using (var stream = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Open))
+            using (var stream = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Open))
             {
                 await stream.CopyToAsync(memory);
             }
-            Directory.Delete(sWebRootFolder, true);
+            Directory.Delete(sTempFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
@@ -485,18 +479,14 @@ namespace zalvono.Controllers
             var name = User.Identity.Name;
             var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
 
-            string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
-
-            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
-            if (!Directory.Exists(sWebRootFolder))
+            string sTempFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
+            if (!Directory.Exists(sTempFolder))
             {
-                Directory.CreateDirectory(sWebRootFolder);
+                Directory.CreateDirectory(sTempFolder);
             }
             string sFileName = "Cancelados_" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "-" + DateTime.Now.Minute.ToString() + "-" + DateTime.Now.Second.ToString() + ".xlsx";
-            string URL = string.Format("{0}://{1}/{2}", Request.Scheme, Request.Host, sFileName);
-            FileInfo file = new FileInfo(Path.Combine(sWebRootFolder, sFileName));
             var memory = new MemoryStream();
-            using (var fs = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Create, FileAccess.Write))
+            using (var fs = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Create, FileAccess.Write))
             {
                 IWorkbook workbook = new XSSFWorkbook();
                 ISheet excelSheet = workbook.CreateSheet(this.RouteData.Values["controller"].ToString());
@@ -567,11 +557,11 @@ namespace zalvono.Controllers
                 workbook.Write(fs);
             }
 
-            using (var stream = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Open))
+            using (var stream = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Open))
             {
                 await stream.CopyToAsync(memory);
             }
-            Directory.Delete(sWebRootFolder, true);
+            Directory.Delete(sTempFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
@@ -582,18 +572,14 @@ namespace zalvono.Controllers
             var name = User.Identity.Name;
             var usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
 
-            string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
-
-            string sWebRootFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
-            if (!Directory.Exists(sWebRootFolder))
+            string sTempFolder = Path.Combine(Path.GetTempPath(), "relatorios", Path.GetRandomFileName());
+            if (!Directory.Exists(sTempFolder))
             {
-                Directory.CreateDirectory(sWebRootFolder);
+                Directory.CreateDirectory(sTempFolder);
             }
             string sFileName = "Faltas_" + DateTime.Now.Year.ToString() + "-" + DateTime.Now.Month.ToString() + "-" + DateTime.Now.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + "-" + DateTime.Now.Minute.ToString() + "-" + DateTime.Now.Second.ToString() + ".xlsx";
-            string URL = string.Format("{0}://{1}/{2}", Request.Scheme, Request.Host, sFileName);
-            FileInfo file = new FileInfo(Path.Combine(sWebRootFolder, sFileName));
             var memory = new MemoryStream();
-            using (var fs = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Create, FileAccess.Write))
+            using (var fs = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Create, FileAccess.Write))
             {
                 IWorkbook workbook = new XSSFWorkbook();
                 ISheet excelSheet = workbook.CreateSheet(this.RouteData.Values["controller"].ToString());
@@ -660,11 +646,11 @@ namespace zalvono.Controllers
                 workbook.Write(fs);
             }
 
-            using (var stream = new FileStream(Path.Combine(sWebRootFolder, sFileName), FileMode.Open))
+            using (var stream = new FileStream(Path.Combine(sTempFolder, sFileName), FileMode.Open))
             {
                 await stream.CopyToAsync(memory);
             }
-            Directory.Delete(sWebRootFolder, true);
+            Directory.Delete(sTempFolder, true);
             memory.Position = 0;
 
             return File(memory, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", sFileName);
