@@ -62,8 +62,8 @@ namespace zalvono.Controllers
             var empresaId = usuario?.EmpresaId;
             List<string> data = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).OrderBy(x => x.DATA).Select(x => x.DATA.Month.ToString()).ToList();
             dataVM.Add(data);
-            List<decimal> name = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).OrderBy(x => x.DATA).Select(x => x.preco).ToList();
-            dataVM.Add(name);
+            List<decimal> precos = _context.vw_faturamento.Where(x => x.idEmpresa == empresaId).OrderBy(x => x.DATA).Select(x => x.preco).ToList();
+            dataVM.Add(precos);
             return dataVM;
         }
         [AllowAnonymous]
