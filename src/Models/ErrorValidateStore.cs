@@ -1,5 +1,4 @@
 using System.Security.Claims;
-#pragma warning disable CA1861
 namespace zalvono.Models;
 
 /// <summary>
@@ -58,4 +57,3 @@ public class ErrorValidateStore
     new ErrorValidate("PasswordRequiresUpper", "A senha deve conter letras maiúsculas."),
   };
 }
-#pragma warning restore CA1861
