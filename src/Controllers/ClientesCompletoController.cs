@@ -99,14 +99,13 @@ namespace zalvono.Controllers
             for (int i = 0; i < quantidade; i++)
             {
                 ClienteCompleto p = new ClienteCompleto();
-                Telefone t = new Telefone();
 
                 p.idCliente = clientes[i].idCliente;
                 p.idEmpresa = clientes[i].idEmpresa;
                 p.Empresa = empresas[clientes[i].idEmpresa];
                 p.nomeCompleto = textInfo.ToTitleCase(clientes[i].nomeCompleto);
 
-                t = _context.Telefones.Where(x => x.idCliente == clientes[i].idCliente).FirstOrDefault();
+                Telefone t = _context.Telefones.Where(x => x.idCliente == clientes[i].idCliente).FirstOrDefault();
 
                 p.idTelefone = t?.idTelefone;
                 p.telefone = t?.telefone;
@@ -225,7 +224,7 @@ namespace zalvono.Controllers
 
                         oportunidade.idEmpresa = cliente.idEmpresa;
                         oportunidade.idServico = Convert.ToInt32(clientecompleto.idServico);
-                        oportunidade.idTrafego = Convert.ToInt32(clientecompleto.idTrafego);
+                        oportunidade.idTrafego = clientecompleto.idTrafego;
                         oportunidade.agendamento = Convert.ToInt32(clientecompleto.agendamento);
                         oportunidade.dataContato = DateTime.Now;
 
@@ -258,7 +257,7 @@ namespace zalvono.Controllers
 
                 switch (clientecompleto.entrada)
                 {
-                    case int i when i == 1:
+                    case 1:
                         return RedirectToAction("Details", "ClientesCompleto", new { id = cliente.idCliente });
                     default:
                         return Redirect("/View_Oportunidades/Index");
@@ -384,7 +383,7 @@ namespace zalvono.Controllers
 
                 switch (clientecompleto.entrada)
                 {
-                    case int i when i == 1:
+                    case 1:
                         return RedirectToAction("Index", "View_Clientes");
                     default:
                         return RedirectToAction("Index", "View_Oportunidades");

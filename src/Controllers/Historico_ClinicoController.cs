@@ -15,8 +15,8 @@ namespace zalvono.Controllers
    
     public class Historico_ClinicoController : Controller
     {
-        private readonly zalvono.Areas.Identity.Data.ApplicationDbContext _context;
-        public Historico_ClinicoController(zalvono.Areas.Identity.Data.ApplicationDbContext context)
+        private readonly ApplicationDbContext _context;
+        public Historico_ClinicoController(ApplicationDbContext context)
         {
             _context = context;
         }

@@ -133,7 +133,7 @@ namespace zalvono.Controllers
                     op.idTrafego = Convert.ToInt32(view_FollowUP.idTrafego);
                     op.idCliente = Convert.ToInt32(view_FollowUP.idCliente);
                     op.idEmpresa = usuario.EmpresaId;
-                    op.idOpt = Convert.ToInt32(id);
+                    op.idOpt = id;
                     op.dataContato = view_FollowUP.dataContato;
                     op.datafollowUP = DateTime.Now;
                     op.followUP = Convert.ToInt32(view_FollowUP.followUp) + 1;

@@ -267,7 +267,7 @@ namespace zalvono.Controllers
                         o.idTrafego = System.Convert.ToInt32(view_Oportunidade.idTrafego);
                         o.idCliente = System.Convert.ToInt32(view_Oportunidade.idCliente);
                         o.idEmpresa = System.Convert.ToInt32(existente.idEmpresa);
-                        o.idOpt = System.Convert.ToInt32(id);
+                        o.idOpt = id;
                         o.dataContato = view_Oportunidade.dataContato;
                         o.followUP = view_Oportunidade.followUp;
                         o.datafollowUP = view_Oportunidade.datafollowUP;

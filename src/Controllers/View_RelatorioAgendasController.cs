@@ -39,8 +39,8 @@ namespace zalvono.Controllers
 
             string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
 
-            horaInicial = Convert.ToString(hoje) + " 00:00:00";
-            horaFinal = Convert.ToString(hoje) + " 23:59:59";
+            horaInicial = hoje + " 00:00:00";
+            horaFinal = hoje + " 23:59:59";
 
             DateTime dtInicial = Convert.ToDateTime(horaInicial);
             DateTime dtFinal = Convert.ToDateTime(horaFinal).AddDays(30);
@@ -270,8 +270,8 @@ namespace zalvono.Controllers
 
             string hoje = string.Format("{0:dd/MM/yyyy}", DateTime.Now);
 
-            horaInicial = Convert.ToString(hoje) + " 00:00:00";
-            horaFinal = Convert.ToString(hoje) + " 23:59:59";
+            horaInicial = hoje + " 00:00:00";
+            horaFinal = hoje + " 23:59:59";
 
             DateTime dtInicial = Convert.ToDateTime(horaInicial);
             DateTime dtFinal = Convert.ToDateTime(horaFinal).AddDays(30);

@@ -77,9 +77,7 @@ namespace Project.Controllers
         {
             var name = User.Identity.Name;
             ApplicationUser usuario = _context.Users.Where(x => x.Email == name).FirstOrDefault();
-            var agendamento = new Agendamento();
-
-            agendamento = _context.Agendamentos
+            var agendamento = _context.Agendamentos
                 .AsNoTracking().Where(x => x.idagendamento == id)
                 .FirstOrDefault();
 
@@ -140,7 +138,7 @@ namespace Project.Controllers
                 return BadRequest();
             }
 
-            var agendamento = new zalvono.Models.Agendamento();
+            var agendamento = new Agendamento();
 
             agendamento.idagendamento = agenda1.Id;
             agendamento.idcliente = agenda1.paciente;
@@ -186,7 +184,7 @@ namespace Project.Controllers
                 agendamento_alterado.idCliente = Convert.ToInt32(agendamento.idcliente);
                 agendamento_alterado.idProfissional = Convert.ToInt32(agendamento.idProfissional);
                 agendamento_alterado.idServico = Convert.ToInt32(agendamento.idServico);
-                agendamento_alterado.idEmpresa = Convert.ToInt32(agendamento.idEmpresa);
+                agendamento_alterado.idEmpresa = agendamento.idEmpresa;
                 agendamento_alterado.idTipo = idTipo;
                 agendamento_alterado.idMotivo = idMotivo;
                 agendamento_alterado.dataCancelada = agendamento.dataInicio;
