@@ -21,7 +21,7 @@ namespace zalvono.Controllers
         {
 
 
-            List<Tipo_cancelamento> tipo_cancelamento = _context.Tipo_cancelamento              //1 Buscando o id e nome da tabela de Tipo_cancelamento que criamos em models
+            List<Tipo_cancelamento> tipo_cancelamento = _context.Tipo_cancelamento              //Buscando o id e nome da tabela de Tipo_cancelamento que criamos em models
            .AsNoTracking().ToList(); //Criando uma lista com os resultados
             List<SelectListItem> ListaTipoCancelados = new List<SelectListItem>();//Criando o espaço para o dropdown
             ListaTipoCancelados.Add(new SelectListItem()                        //Valor do dropdown selecione 
@@ -38,12 +38,12 @@ namespace zalvono.Controllers
                     Value = Convert.ToString(item.id)
                 });
             }
-            ViewBag.ListaTipoCancelados = ListaTipoCancelados;                  //Jogando os valores/dados para a view/dropdown-4
+            ViewBag.ListaTipoCancelados = ListaTipoCancelados;                  //Jogando os valores/dados para a view/dropdown
 
             return View();
         }
 
-        [HttpPost]                               //2  Método que será chamado quando o botão de salvar for acionado
+        [HttpPost]                               //Método que será chamado quando o botão de salvar for acionado
         [ValidateAntiForgeryToken]
         public async Task<IActionResult> Create([Bind("idMotivo, motivo, idTipo, tipo")] MotivoCompleto motivoscompleto)
         {//Criando método que irá chamar as informações
