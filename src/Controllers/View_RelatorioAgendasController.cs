@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using zalvono.Areas.Identity.Data;
 using zalvono.Models;
-using Microsoft.AspNetCore.Hosting;
 using System.IO;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
@@ -20,13 +19,10 @@ namespace zalvono.Controllers
     public class View_RelatorioAgendasController : Controller
     {
         private readonly ApplicationDbContext _context;
-        private readonly IHostingEnvironment hostingEnvironment;
 
-        public View_RelatorioAgendasController(ApplicationDbContext context,
-            IHostingEnvironment hostingEnvironment)
+        public View_RelatorioAgendasController(ApplicationDbContext context)
         {
             _context = context;
-            this.hostingEnvironment = hostingEnvironment;
         }
 
         // GET: View_RelatorioAgendas
